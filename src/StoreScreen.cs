@@ -20,7 +20,7 @@ public class StoreScreen : GUIItemsManager
 
     void Update()
     {
-
+        checkUserButtonInput();
     }
 
     public void OnSubScreenSelectedEvent(GUIItem item)

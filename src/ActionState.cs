@@ -1,0 +1,7 @@
+public enum ActionState
+{
+	ActionNone,
+	ActionRun,
+	ActionPause,
+	ActionComplete
+}

@@ -1,0 +1,7 @@
+public enum eGUI_ITEMS_MANAGER_STATE
+{
+	Created,
+	EntryAnimation,
+	Settled,
+	ExitAnimation
+}

@@ -1,0 +1,5 @@
+public enum eScrollState
+{
+	Scorll_Settled,
+	Scorll_Selected
+}

@@ -1,0 +1,5 @@
+public enum eScrollType
+{
+	ScorllVertical,
+	ScorllHorizontal
+}

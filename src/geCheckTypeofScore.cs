@@ -1,0 +1,5 @@
+public enum geCheckTypeofScore
+{
+	DirectShot,
+	SingleDeflection
+}

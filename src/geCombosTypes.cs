@@ -1,0 +1,7 @@
+public enum geCombosTypes
+{
+	defaulttype,
+	Direct3hitCombos,
+	Any3HitCombos,
+	LuckyCombos
+}

@@ -1,0 +1,6 @@
+public enum geGameMode
+{
+	Arcade,
+	Endless,
+	Survival
+}

@@ -1,0 +1,7 @@
+public enum geInputState
+{
+	selectBall,
+	idle,
+	ballholding,
+	throwball
+}

@@ -1,0 +1,7 @@
+public enum geLuckyCombosType
+{
+	None,
+	Multipler,
+	BonusScore,
+	TimeBonus
+}

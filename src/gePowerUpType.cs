@@ -1,0 +1,5 @@
+public enum gePowerUpType
+{
+	Homeball,
+	Fireball
+}

@@ -1,0 +1,6 @@
+public enum geStates
+{
+	Coming,
+	Ready,
+	Flicked
+}

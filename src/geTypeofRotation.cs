@@ -1,0 +1,6 @@
+public enum geTypeofRotation
+{
+	XRotation,
+	YRotation,
+	ZRotation
+}
