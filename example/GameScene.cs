@@ -143,7 +143,7 @@ public static class GameScene
 		Add<RandomSpawn>(camera);
 		Obj("GeneratePosition", camera, new Vector3(0, -0.45f, 1.2f));
 
-		GameObject hoop = Obj("ClassicTarget", mRoot, new Vector3(0, 3.05f, 6.5f));
+		GameObject hoop = Obj("ClassicTarget", mRoot, new Vector3(0, 3.05f, 6.6f));
 		ObjectShake shake = Add<ObjectShake>(hoop);
 		GameObject scoreObject = Obj("ScoreObject", hoop, new Vector3(0, -0.05f, 0));
 		scoreObject.tag = "ScoreObject";
@@ -227,7 +227,7 @@ public static class GameScene
 		Add<TimeManaging>(timeManager)._Count = 60;
 
 		GameObject comboText = Prefab("Combos Text");
-		comboText.transform.position = new Vector3(0, 4.2f, 6.5f);
+		comboText.transform.position = new Vector3(0, 4.2f, 6.6f);
 		TextMesh comboMesh = Add<TextMesh>(comboText);
 		comboMesh.fontSize = 30;
 		Add<CombosManager>(comboText)._CombosTextMesh = comboMesh;
@@ -245,7 +245,7 @@ public static class GameScene
 		particles._GoalEffect = goal;
 
 		// Levels, zones of flick spots, and the lucky combos.
-		ZoneHandler near = Zone("Near", 1, 60, new Vector3(0, 1.9f, 2.5f), new Vector3(-1.2f, 1.9f, 2.6f), new Vector3(1.2f, 1.9f, 2.6f));
+		ZoneHandler near = Zone("Near", 1, 60, new Vector3(0, 1.9f, 2.5f), new Vector3(-0.5f, 1.9f, 2.2f), new Vector3(0.5f, 1.9f, 2.8f));
 		ZoneHandler mid = Zone("Mid", 2, 55, new Vector3(0, 1.9f, 1.5f), new Vector3(-1.8f, 1.9f, 1.8f), new Vector3(1.8f, 1.9f, 1.8f));
 		ZoneHandler far = Zone("Far", 3, 50, new Vector3(0, 1.9f, 0.5f), new Vector3(-2.2f, 1.9f, 1), new Vector3(2.2f, 1.9f, 1));
 		levels._Levels = new[]

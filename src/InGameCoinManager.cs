@@ -107,7 +107,7 @@ public class InGameCoinManager : MonoBehaviour
 
     public void onCheckRateApp()
     {
-        if (!PlayerPrefs.HasKey("RateApp"))
+        if (PlayerPrefs.GetInt("RateApp") == 0)
         {
             if (PlayerPrefs.HasKey("RateAppCount"))
             {

@@ -19,11 +19,13 @@ public class PopupsHandler : MonoBehaviour {
 	void Update () {
 
         // Moves the size 2 points per frame toward 40, so from 30 it reaches 40 in five frames.
-        _PopupText.fontSize = (int)Mathf.MoveTowards(_PopupText.fontSize, mfTargetFontSize, 2.0f);
-
         if (_PopupText.fontSize.Equals(mfTargetFontSize))
         {
             _PopupText.fontSize = (int)Mathf.MoveTowards(_PopupText.fontSize, mfDefaultFontSize, 2.0f);
+        }
+        else
+        {
+            _PopupText.fontSize = (int)Mathf.MoveTowards(_PopupText.fontSize, mfTargetFontSize, 2.0f);
         }
 	}
 }

@@ -49,6 +49,7 @@ public class StoreScreen : GUIItemsManager
                         // The game start event fires here right away, unlike the arcade store
                         // which waits for its exit animation.
                         _screenManager.LoadScreen("GamePlayScreen");
+                        MainGameManager.instance._IsGameFromStarting = true;
                         EventManager.OnGameStartTrigger();
                         break;
 

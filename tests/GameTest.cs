@@ -56,6 +56,32 @@ public abstract class GameTest : IDisposable
 		Engine.Run(6);
 	}
 
+	/// <summary>From the menu through the ball shop into play, past the countdown.</summary>
+	protected void StartPlay()
+	{
+		StartAtMenu();
+		Tap("3_ArcadePlay");
+		Engine.Run(1);
+		Tap("6_Play");
+		Engine.Run(5.5f);
+	}
+
+	/// <summary>The ball in play: the newest one not yet landed.</summary>
+	protected static GameObject Ball()
+	{
+		var balls = MainGameManager.instance._GeneratedBalls;
+		return balls.Count == 0 ? null : balls[balls.Count - 1];
+	}
+
+	/// <summary>Waits for a new ball at rest, then drags up from it by the given pixels.</summary>
+	protected static void Flick(float up, float sideways = 0)
+	{
+		for (int i = 0; i < 600 && (Ball() == null || Ball().GetComponent<FlickItemHandler>()._States != geStates.Ready || !Ball().rigidbody.isKinematic); i++)
+			Engine.Step();
+		Vector3 p = Camera.main.WorldToScreenPoint(Ball().transform.position);
+		Host.Drag(p.x, p.y, p.x + sideways, p.y + up);
+	}
+
 	protected static void Tap(string name)
 	{
 		Assert.True(Host.Tap(name), name + " is not showing");
