@@ -18,7 +18,7 @@ public static class GameScene
 		Texture2D t;
 		if (!msTextures.TryGetValue(name, out t))
 		{
-			t = new Texture2D(1, 1) { name = name };
+			t = new Texture2D { name = name };
 			msTextures[name] = t;
 		}
 		return t;
@@ -81,20 +81,15 @@ public static class GameScene
 		return t;
 	}
 
-	/// <summary>Entry and exit animations that hold the item in place for their length.</summary>
-	static void Anims(Component item, float duration = 0.25f)
+	/// <summary>Entry and exit animations that hold the item in place for their quarter second.</summary>
+	static void Anims(Component item)
 	{
-		Vector3 p = item.transform.position;
-		MenuItemEntryAnim entry = Add<MenuItemEntryAnim>(item.gameObject);
-		entry._EndPos = p;
-		entry._Duration = duration;
-		MenuItemExitAnim exit = Add<MenuItemExitAnim>(item.gameObject);
-		exit._EndPos = p;
-		exit._Duration = duration;
+		Add<MenuItemEntryAnim>(item.gameObject)._EndPos = item.transform.position;
+		Add<MenuItemExitAnim>(item.gameObject)._EndPos = item.transform.position;
 	}
 
-	/// <summary>A screen prefab whose background slides in and out.</summary>
-	static T Screen<T>(string name, List<GameObject> list) where T : GUIItemsManager
+	/// <summary>A screen prefab; its background's animations make it enter and leave in a quarter second.</summary>
+	static T ScreenPrefab<T>(string name, List<GameObject> list) where T : GUIItemsManager
 	{
 		GameObject go = Prefab(name);
 		list.Add(go);
@@ -387,12 +382,12 @@ public static class GameScene
 
 	static void BuildMenus(List<GameObject> screens, Material storeBallMaterial)
 	{
-		LoadingScreen loading = Screen<LoadingScreen>("LoadingScreen", screens);
+		LoadingScreen loading = ScreenPrefab<LoadingScreen>("LoadingScreen", screens);
 		Text(loading.gameObject, "LoadingText", 0.5f, 0.5f, "Loading...");
 
 		foreach (string name in new[] { "MainMenuScreen", "MainMenu" })
 		{
-			MainMenuScreen menu = Screen<MainMenuScreen>(name, screens);
+			MainMenuScreen menu = ScreenPrefab<MainMenuScreen>(name, screens);
 			GameObject m = menu.gameObject;
 			menu._AvailableCoinsCountText = Text(m, "Coins", 0.15f, 0.9f);
 			menu._HighScoreText = Text(m, "HighScore", 0.85f, 0.9f);
@@ -405,7 +400,7 @@ public static class GameScene
 			menu.soundbutton = Toggle(m, "MusicOn", "MusicOff", "Music", 0.1f, 0.15f);
 		}
 
-		ArcadeStoreScreen shop = Screen<ArcadeStoreScreen>("ArcadeStoreScreen", screens);
+		ArcadeStoreScreen shop = ScreenPrefab<ArcadeStoreScreen>("ArcadeStoreScreen", screens);
 		GameObject s = shop.gameObject;
 		shop._BallNameText = Text(s, "BallName", 0.5f, 0.8f);
 		shop._BallNameTextShadow = Text(s, "BallNameShadow", 0.505f, 0.795f);
@@ -429,7 +424,7 @@ public static class GameScene
 		turn._TypeofRotation = geTypeofRotation.YRotation;
 		turn._RotationSpeed = 45;
 
-		MoreCoinsScreen more = Screen<MoreCoinsScreen>("MoreCoinsScreen", screens);
+		MoreCoinsScreen more = ScreenPrefab<MoreCoinsScreen>("MoreCoinsScreen", screens);
 		GameObject c = more.gameObject;
 		more._FundValues = new GUIText[5];
 		more._CoinCounts = new GUIText[5];
@@ -445,7 +440,7 @@ public static class GameScene
 		more._AvailableCoinsCountText = Text(c, "Coins", 0.15f, 0.93f);
 		Button(c, "11_GoBack", 0.1f, 0.1f);
 
-		SettingScreen settings = Screen<SettingScreen>("SettingScreen", screens);
+		SettingScreen settings = ScreenPrefab<SettingScreen>("SettingScreen", screens);
 		GameObject g = settings.gameObject;
 		settings._EnableTexture = Tex("Enabled");
 		settings._DisableTexture = Tex("Disabled");
@@ -462,11 +457,11 @@ public static class GameScene
 		Slider(g, "EffectsKnob", HorozontalSlider._SliderType.SFX, 0.22f);
 		Button(g, "10_GoBack", 0.1f, 0.1f);
 
-		HelpScreen help = Screen<HelpScreen>("HelpScreen", screens);
+		HelpScreen help = ScreenPrefab<HelpScreen>("HelpScreen", screens);
 		Text(help.gameObject, "HelpText", 0.5f, 0.6f, "Flick the ball into the hoop before the clock runs out.");
 		Button(help.gameObject, "GoBack", 0.1f, 0.1f);
 
-		StoreScreen store = Screen<StoreScreen>("StoreScreen", screens);
+		StoreScreen store = ScreenPrefab<StoreScreen>("StoreScreen", screens);
 		string[] storeButtons = { "TapToStart", "Back", "AddCoin", "SFXOn", "MusicOn" };
 		for (int i = 0; i < storeButtons.Length; i++)
 			Button(store.gameObject, storeButtons[i], 0.5f, 0.8f - i * 0.15f);
@@ -489,7 +484,7 @@ public static class GameScene
 	{
 		foreach (string name in new[] { "GamePlayWithAds", "GamePlayWithoutAds", "GamePlayScreen" })
 		{
-			GamePlayScreen play = Screen<GamePlayScreen>(name, screens);
+			GamePlayScreen play = ScreenPrefab<GamePlayScreen>(name, screens);
 			GameObject p = play.gameObject;
 			play._ScoreValue = Text(p, "Score", 0.1f, 0.93f);
 			play._TimerValue = Text(p, "Time", 0.5f, 0.93f);
@@ -500,7 +495,7 @@ public static class GameScene
 			play._PauseButton = Button(p, "2_Pause", 0.93f, 0.8f);
 		}
 
-		PauseScreen pause = Screen<PauseScreen>("PauseScreen", screens);
+		PauseScreen pause = ScreenPrefab<PauseScreen>("PauseScreen", screens);
 		GameObject q = pause.gameObject;
 		pause._ScoreValue = Text(q, "Score", 0.5f, 0.8f);
 		pause._TimeLeftValue = Text(q, "TimeLeft", 0.5f, 0.72f);
@@ -514,7 +509,7 @@ public static class GameScene
 		Button(q, "6_Home", 0.7f, 0.2f);
 		Toggle(q, "MusicOn", "MusicOff", "Music", 0.1f, 0.1f);
 
-		GameOverScreen over = Screen<GameOverScreen>("GameOverScreen", screens);
+		GameOverScreen over = ScreenPrefab<GameOverScreen>("GameOverScreen", screens);
 		GameObject o = over.gameObject;
 		over._GainedScoreValue = Text(o, "Score", 0.5f, 0.8f);
 		over._HighScoreNameText = Text(o, "BestScoreName", 0.4f, 0.72f);
@@ -546,22 +541,22 @@ public static class GameScene
 	{
 		foreach (string name in new[] { "PopUpsScreen", "PopUpsScreen2" })
 		{
-			PopupsScreenGUIItemsManager popup = Screen<PopupsScreenGUIItemsManager>(name, screens);
+			PopupsScreenGUIItemsManager popup = ScreenPrefab<PopupsScreenGUIItemsManager>(name, screens);
 			popup.PopupsTexture = new[] { Tex("Awesome"), Tex("Brilliant"), Tex("Great") };
 			popup.PopupTextureObj = Image(popup.gameObject, "PopupImage", 0.5f, 0.6f, 300, 100);
 			Add<PopupScaleHandler>(Text(popup.gameObject, "PopupText", 0.5f, 0.5f, name == "PopUpsScreen" ? "3 direct hits!" : "3 hits!").gameObject);
 		}
 
-		Screen<Countdown3GUIItemsManager>("CountDown3", screens).ItemImage = CountImage(screens, "3");
-		Screen<Countdown2GUIItemsManager>("CountDown2", screens).ItemImage = CountImage(screens, "2");
-		Screen<Countdown1GUIItemsManager>("CountDown1", screens).ItemImage = CountImage(screens, "1");
-		Image(Screen<CountdownGOGUIItemsManager>("CountDownGO", screens).gameObject, "Go", 0.5f, 0.5f, 150, 100);
+		ScreenPrefab<Countdown3GUIItemsManager>("CountDown3", screens).ItemImage = CountImage(screens, "3");
+		ScreenPrefab<Countdown2GUIItemsManager>("CountDown2", screens).ItemImage = CountImage(screens, "2");
+		ScreenPrefab<Countdown1GUIItemsManager>("CountDown1", screens).ItemImage = CountImage(screens, "1");
+		Image(ScreenPrefab<CountdownGOGUIItemsManager>("CountDownGO", screens).gameObject, "Go", 0.5f, 0.5f, 150, 100);
 
-		RoundUpGUIItemsManager roundUp = Screen<RoundUpGUIItemsManager>("RoundUp", screens);
+		RoundUpGUIItemsManager roundUp = ScreenPrefab<RoundUpGUIItemsManager>("RoundUp", screens);
 		Text(roundUp.gameObject, "RoundUpText", 0.5f, 0.6f, "Round up! +5 seconds");
 		roundUp._CurrentScoreValue = Text(roundUp.gameObject, "RoundUpScore", 0.5f, 0.5f);
 
-		TimeorLifeScreenGUIItemsManager timeUp = Screen<TimeorLifeScreenGUIItemsManager>("TimeorLifeUpScreen", screens);
+		TimeorLifeScreenGUIItemsManager timeUp = ScreenPrefab<TimeorLifeScreenGUIItemsManager>("TimeorLifeUpScreen", screens);
 		Text(timeUp.gameObject, "TimeUpText", 0.5f, 0.5f, "Time up!");
 	}
 }

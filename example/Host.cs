@@ -67,8 +67,8 @@ public static class Host
 		if (item == null) return false;
 		GUITexture t = item.guiTexture;
 		Vector3 p = t.transform.position;
-		float x = p.x * UnityEngine.Screen.width + t.pixelInset.x + t.pixelInset.width / 2;
-		float y = p.y * UnityEngine.Screen.height + t.pixelInset.y + t.pixelInset.height / 2;
+		float x = p.x * Screen.width + t.pixelInset.x + t.pixelInset.width / 2;
+		float y = p.y * Screen.height + t.pixelInset.y + t.pixelInset.height / 2;
 		Engine.SetMouse(x, y, true);
 		Engine.Step();
 		Engine.SetMouse(x, y, false);

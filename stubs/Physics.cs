@@ -42,7 +42,6 @@ namespace UnityEngine
 		}
 
 		public void WakeUp() { mbSleeping = false; }
-		public bool IsSleeping() { return mbSleeping; }
 	}
 
 	public class PhysicMaterial : Object
@@ -178,8 +177,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct Ray
@@ -194,8 +191,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct LayerMask
@@ -317,7 +312,7 @@ namespace UnityEngine
 				if (t < 0 || t > best) continue;
 				best = t;
 				hit = true;
-				hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(t), distance = t };
+				hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(t) };
 			}
 			return hit;
 		}

@@ -59,16 +59,9 @@ namespace UnityEngine
 		}
 	}
 
-	public class Texture : Object
-	{
-		public int width = 1, height = 1;
-	}
+	public class Texture : Object { }
 
-	public class Texture2D : Texture
-	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-	}
+	public class Texture2D : Texture { }
 
 	public class Material : Object
 	{
@@ -123,7 +116,6 @@ namespace UnityEngine
 	{
 		public string text = string.Empty;
 		public int fontSize;
-		public Color color = Color.white;
 	}
 
 	/// <summary>Its transform's position is in viewport coordinates; pixelInset is added in pixels.</summary>
@@ -131,7 +123,6 @@ namespace UnityEngine
 	{
 		public Texture texture;
 		public Rect pixelInset;
-		public Color color = Color.white;
 
 		/// <summary>Whether a screen point lies in position × screen size + pixelInset.</summary>
 		public bool HitTest(Vector3 screenPosition, Camera camera = null)
@@ -147,7 +138,6 @@ namespace UnityEngine
 	{
 		public string text = string.Empty;
 		public int fontSize;
-		public Color color = Color.white;
 	}
 
 	public class AudioClip : Object
