@@ -32,6 +32,11 @@ public class ScreenManager : MonoBehaviour
 		{
 			mcurGUIItemsManager.OnBackButton(mcurGUIItemsManager.name);
 		}
+		// A screen that removed itself while it was leaving still hands over to the next one.
+		if (msNextScreen != null && mcurGUIItemsManager == null)
+		{
+			ShowNextScreen();
+		}
 	}
 
 	public void LoadScreen(string psScreenName)
@@ -56,10 +61,12 @@ public class ScreenManager : MonoBehaviour
 
 	void ShowNextScreen()
 	{
+		string lsName = msNextScreen;
+		msNextScreen = null;
 		mcurGUIItemsManager = null;
 		foreach (GameObject screen in _Screens)
 		{
-			if (screen.name == msNextScreen)
+			if (screen.name == lsName)
 			{
 				GameObject lScreen = Instantiate(screen) as GameObject;
 				mcurGUIItemsManager = lScreen.GetComponent<GUIItemsManager>();
@@ -67,6 +74,6 @@ public class ScreenManager : MonoBehaviour
 				return;
 			}
 		}
-		Debug.Log("No screen named " + msNextScreen);
+		Debug.Log("No screen named " + lsName);
 	}
 }

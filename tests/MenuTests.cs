@@ -255,4 +255,19 @@ public class MenuTests : GameTest
 		Assert.Equal("420", Text("Coins").text);
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void AScreenThatRemovesItselfWhileLeavingStillHandsOver()
+	{
+		StartAtMenu();
+		ScreenManager popups = MainGameManager.instance._OtherPopupsScreenManager;
+		popups.LoadScreen("PopUpsScreen");
+		while (popups.mcurGUIItemsManager.meState != eGUI_ITEMS_MANAGER_STATE.Settled) Engine.Step();
+		// It removes itself half a second after settling, before its exit could end.
+		Engine.Run(0.4f);
+		popups.LoadScreen("CountDown3");
+		Engine.Run(0.3f);
+		Assert.Equal("CountDown3", Showing(popups));
+		Assert.Empty(Engine.Errors);
+	}
 }
