@@ -203,6 +203,16 @@ public class MenuTests : GameTest
 		Tap("HintOff");
 		Assert.Equal(0, PlayerPrefs.GetInt("Hints"));
 		Assert.True(MainGameManager.instance._GameTips);
+
+		// On hard the power bar stays hidden in play.
+		Tap("10_GoBack");
+		Engine.Run(1);
+		Tap("3_ArcadePlay");
+		Engine.Run(1);
+		Tap("6_Play");
+		Engine.Run(6);
+		Assert.True(FlickHandler.instance.enabled);
+		Assert.False(FlickHandler.instance._PowerBarCamera.enabled);
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -212,9 +212,10 @@ public class PlayTests : GameTest
 		Assert.Equal("2", Text("Score").text);
 		Assert.Equal("40", Text("BestScore").text);
 		Assert.Contains(Text("Tip").text, MainGameManager.instance._GameTipsTempStorage);
-		float countdown = TimeManaging.instance._Countdown;
+		float countdown = TimeManaging.instance._Countdown, comboClock = ArcadeLevelManager.instance._Currenttime;
 		Engine.Run(3);
 		Assert.Equal(countdown, TimeManaging.instance._Countdown);
+		Assert.Equal(comboClock, ArcadeLevelManager.instance._Currenttime);
 		Assert.False(FlickHandler.instance.enabled);
 
 		Tap("6_Resume");
