@@ -19,13 +19,8 @@ public class EffectsAndDebugTests : GameTest
 	[Fact]
 	public void BoardHitGlowsAndFadesDirectScoreShakesHoopAndGoalEffectFades()
 	{
-		StartAtMenu();
-		Tap("3_ArcadePlay");
-		Engine.Run(1);
-		Tap("6_Play");
-		Engine.Run(5);
-
-		Host.Drag(480, 98, 480, 458);
+		StartPlay();
+		Flick(360);
 		GameObject glow = StepUntilFound("GlowEffect(Clone)", 90);
 		Assert.NotNull(glow);
 		Assert.Equal(6.9f, glow.transform.position.z, 3);
@@ -37,11 +32,10 @@ public class EffectsAndDebugTests : GameTest
 		Engine.Run(1);
 		Assert.True(glow == null);
 
-		Engine.Run(1.5f);
 		Transform hoop = GameObject.Find("ClassicTarget").transform;
 		ObjectShake shake = hoop.GetComponent<ObjectShake>();
 		Quaternion rest = hoop.rotation;
-		Host.Drag(480, 98, 480, 338);
+		Flick(240);
 		for (int i = 0; i < 90 && !shake.enabled; i++) Engine.Step();
 		Engine.Step();
 		Assert.True(shake.enabled);
