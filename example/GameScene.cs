@@ -78,6 +78,8 @@ public static class GameScene
 		t._OnName = on;
 		t._OffName = off;
 		t._PrefKey = prefKey;
+		t._OnTexture = Tex(on);
+		t._OffTexture = Tex(off);
 		return t;
 	}
 

@@ -127,7 +127,7 @@ public static class Host
 			if (go.tag == "Ball" && Camera.main != null)
 			{
 				Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
-				balls.Append("\n  " + go.name + " at " + p.x.ToString("F0") + " " + p.y.ToString("F0"));
+				if (p.z > 0) balls.Append("\n  " + go.name + " at " + p.x.ToString("F0") + " " + p.y.ToString("F0"));
 			}
 		}
 		StringBuilder sb = new StringBuilder();

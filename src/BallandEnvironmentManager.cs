@@ -335,7 +335,7 @@ public class BallandEnvironmentManager : MonoBehaviour
                         pSelectButton._texDisabledState = _UsePressed;
                         pSelectButton._texHoverState = _UsePressed;
                         pSelectButton._texSelectedState = _UsePressed;
-                        pSelectButton.setDisabled(true);
+                        pSelectButton.setDisabled(false);
                         for (int j = 0; j < _TotalBallsinGame[_BallItemCounter]._BallRating; j++)
                             pRatingTexture[j].enabled = true;
                     }

@@ -260,9 +260,10 @@ public class FlickHandler : MonoBehaviour
 				mvthrowDirection	= (mvtouchEnd - _SelectedBall.transform.position).normalized;
 								
 
-				// Direction is flattened, then tilted up by the projectile angle around the
-				// horizontal axis.
+				// Direction is flattened and normalized again, so the band's speed is the throw's
+				// speed, then tilted up by the projectile angle around the horizontal axis.
 				mvthrowDirection.y	= 0.0f;
+				mvthrowDirection	= mvthrowDirection.normalized;
 
 				Vector3 normal = Vector3.Cross(mvthrowDirection,Vector3.up);
 

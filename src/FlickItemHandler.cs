@@ -198,6 +198,7 @@ public class FlickItemHandler : MonoBehaviour
 		if(other.collider.tag == "ScoreObject" && _CheckScore)
 		{
 			ArcadeScoreHandler.instance.CheckTypeofScore(ArcadeScoreHandler.instance._Checktypeofscore);
+			ParticleManager.instance.GoalEffectParticle(other.transform.position);
 			mbcheckdireccthit = true;
 			mbbackboard = false;
 			_CheckScore = false;

@@ -69,6 +69,7 @@ public class PowerUpHandler : MonoBehaviour
 		_Countdown = _Count - _Countdowntime;
 		if(_Countdown <1)
 		{
+			DestroyObject();
 		}
 	}
 

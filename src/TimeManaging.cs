@@ -12,6 +12,7 @@ public class TimeManaging : MonoBehaviour {
     public float _Count;
     public float _Countdowntime;
     public float _Elaspsedtime;
+    int mnHolds;
 
     void Awake()
     {
@@ -64,15 +65,18 @@ public class TimeManaging : MonoBehaviour {
 
     void OnPause()
     {
-        // Stores when the pause began. Resume turns that into the pause length and moves _Timer
-        // forward by it, so a 3 second pause adds 3 seconds. PauseTime and ResumeTime share this
-        // field, so pauses must not nest.
-        _Elaspsedtime = Time.time;
+        // Stores when the first of the holds began (the pause screen and the round-up's hold may
+        // overlap). When the last one ends, resume turns that into the held length and moves
+        // _Timer forward by it, so a 3 second pause adds 3 seconds.
+        if (mnHolds++ == 0)
+            _Elaspsedtime = Time.time;
         enabled = false;
     }
 
     void OnResume()
     {
+        if (--mnHolds > 0)
+            return;
         _Elaspsedtime = Time.time - _Elaspsedtime;
         _Timer += _Elaspsedtime;
         enabled = true;
@@ -80,15 +84,12 @@ public class TimeManaging : MonoBehaviour {
 
     public void PauseTime()
     {
-        _Elaspsedtime = Time.time;
-        enabled = false;
+        OnPause();
     }
 
     public void ResumeTime()
     {
-        _Elaspsedtime = Time.time - _Elaspsedtime;
-        _Timer += _Elaspsedtime;
-        enabled = true;
+        OnResume();
     }
 
     void OnGameOver()

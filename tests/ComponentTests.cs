@@ -51,7 +51,7 @@ public class ComponentTests : GameTest
 	}
 
 	[Fact]
-	public void SpawnedPowerUpCountsDownKeepsItsTimeOverAPauseAndGoesAtGameOver()
+	public void SpawnedPowerUpCountsDownKeepsItsTimeOverAPauseAndGoesWhenItRunsOutOrAtGameOver()
 	{
 		Start();
 		GameObject prefab = new GameObject("Fireball");
@@ -81,7 +81,13 @@ public class ComponentTests : GameTest
 		EventManager.OnResumeTrigger();
 		Engine.Step();
 		Assert.Equal(7f, running._Countdown, 1);
+		Engine.Run(5.5f);
+		Assert.False(spawned == null);
+		Engine.Run(0.6f);
+		Assert.True(spawned == null);
 
+		manager.GeneratePowerUp(gePowerUpType.Fireball);
+		spawned = GameObject.Find("Fireball(Clone)");
 		EventManager.OnGameOverTrigger();
 		Engine.Step();
 		Assert.True(spawned == null);

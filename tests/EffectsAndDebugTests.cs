@@ -37,18 +37,15 @@ public class EffectsAndDebugTests : GameTest
 		Quaternion rest = hoop.rotation;
 		Flick(240);
 		for (int i = 0; i < 90 && !shake.enabled; i++) Engine.Step();
+		GameObject goal = GameObject.Find("GoalEffect(Clone)");
+		Assert.Equal(GameObject.Find("ScoreObject").transform.position, goal.transform.position);
 		Engine.Step();
 		Assert.True(shake.enabled);
 		Assert.NotEqual(rest, hoop.rotation);
-		Engine.Run(1);
+		Assert.Single(Engine.AllObjects, go => go.name == "GoalEffect(Clone)");
+		Engine.Run(1.5f);
 		Assert.False(shake.enabled);
 		Assert.Equal(rest, hoop.rotation);
-
-		Vector3 goalAt = new Vector3(0, 3, 6.5f);
-		ParticleManager.instance.GoalEffectParticle(goalAt);
-		GameObject goal = GameObject.Find("GoalEffect(Clone)");
-		Assert.Equal(goalAt, goal.transform.position);
-		Engine.Run(1.5f);
 		Assert.True(goal == null);
 		Assert.Empty(Engine.Errors);
 	}

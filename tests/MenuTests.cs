@@ -69,6 +69,7 @@ public class MenuTests : GameTest
 
 		Tap("MusicOn");
 		Assert.Equal(1, PlayerPrefs.GetInt("Music"));
+		Assert.Equal("MusicOff", Host.FindItem("MusicOff").guiTexture.texture.name);
 		// The menu logs the saved value when it hears of the tap.
 		Assert.Contains("[log] 1", Output.ToString());
 		Assert.False(music.isPlaying);
@@ -136,6 +137,10 @@ public class MenuTests : GameTest
 
 		Tap("5_PreviousBall");
 		Tap("5_PreviousBall");
+		Tap("3_AddCoin");
+		Engine.Run(1);
+		Tap("11_GoBack");
+		Engine.Run(1);
 		Assert.Equal("Available", Text("BallPrice").text);
 		Tap("5_SelectBall");
 		Assert.Equal("Selected", Text("BallPrice").text);
@@ -249,7 +254,7 @@ public class MenuTests : GameTest
 		Assert.Equal("420", Text("Coins").text);
 		Assert.Equal("77", Text("HighScore").text);
 		Assert.False(SoundManager.Instance._BGAudioSource.isPlaying);
-		Assert.NotNull(Host.FindItem("MusicOff"));
+		Assert.Equal("MusicOff", Host.FindItem("MusicOff").guiTexture.texture.name);
 		Assert.False(MainGameManager.instance._ShowPowerBar);
 		Assert.False(MainGameManager.instance._GameTips);
 		Tap("3_ArcadePlay");

@@ -43,6 +43,7 @@ public class PlayTests : GameTest
 		{
 			Engine.Step();
 			if (Popup != null && !steps.Contains(Popup)) steps.Add(Popup);
+			Assert.DoesNotContain("NaN", Host.Describe());
 		}
 		Assert.Equal(new[] { "CountDown3", "CountDown2", "CountDown1", "CountDownGO" }, steps);
 		Assert.Equal("GamePlayWithAds", MainScreen);
@@ -82,7 +83,11 @@ public class PlayTests : GameTest
 		Engine.Run(2.5f);
 		Assert.Equal(2, Score._ArcadeScore);
 
-		Flick(360);
+		// The band's speed is the throw's, however high on the screen the drag ends.
+		Flick(290);
+		Engine.Run(2.5f);
+		Assert.Equal(2, Score._Directhitcounter);
+		Flick(470);
 		Engine.Run(2.5f);
 		Assert.Contains("[sound] BoardHit", Output.ToString());
 		Assert.Empty(Engine.Errors);
@@ -195,6 +200,33 @@ public class PlayTests : GameTest
 		Engine.Run(0.5f);
 		Assert.Equal("Level 1", RandomSpawn.instance._LevelName);
 		Assert.Equal(0, RandomSpawn.instance._CurrentRunningLevelValue);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void APauseDuringTheRoundUpHoldNeitherAddsNorLosesTime()
+	{
+		StartPlay();
+		Score._ArcadeScore = 10;
+		Engine.Run(0.5f);
+		float held = TimeManaging.instance._Countdown;
+		// The round-up's hold ends while the pause screen shows; the clock waits for the resume.
+		Host.Back();
+		Engine.Run(3);
+		Assert.False(TimeManaging.instance.enabled);
+		Tap("6_Resume");
+		Engine.Run(1);
+		Assert.InRange(TimeManaging.instance._Countdown, held + 5 - 1, held + 5 - 0.5f);
+
+		// Here the pause ends first, and the clock waits for the round-up.
+		Score._ArcadeScore = 30;
+		Engine.Run(0.5f);
+		held = TimeManaging.instance._Countdown;
+		Host.Back();
+		Engine.Run(0.5f);
+		Tap("6_Resume");
+		Engine.Run(2.5f);
+		Assert.InRange(TimeManaging.instance._Countdown, held + 5 - 1.5f, held + 5 - 0.5f);
 		Assert.Empty(Engine.Errors);
 	}
 
