@@ -123,8 +123,7 @@ public class ArcadeLevelManager : LevelManager
 
 	void OnGameStart()
 	{
-		// Gameplay handlers are added only once the game starts. OnStartGamePlay is never removed,
-		// so each further game start adds one more copy.
+		// Gameplay handlers are added only once the game starts and removed again at game over.
 		EventManager.OnStartGamePlay += new EventManager.GameEvent(OnStartGamePlay);
 		EventManager.OnPause += new EventManager.GameEvent(OnPause);
 		EventManager.OnResume += new EventManager.GameEvent(OnResume);
@@ -171,10 +170,15 @@ public class ArcadeLevelManager : LevelManager
 			GameObject.Find("Combos Text(Clone)").GetComponent<CombosManager>().OnGameOver();
 		}
 
-		// OnStartGamePlay stays subscribed here, so it builds up across restarts.
+		EventManager.OnStartGamePlay -= new EventManager.GameEvent(OnStartGamePlay);
 		EventManager.OnPause -= new EventManager.GameEvent(OnPause);
 		EventManager.OnResume -= new EventManager.GameEvent(OnResume);
 		EventManager.OnGameOver -= new EventManager.GameEvent(OnGameOver);
+	}
+
+	void OnDestroy()
+	{
+		EventManager.OnGameStart -= new EventManager.GameEvent(OnGameStart);
 	}
 
 }

@@ -54,6 +54,11 @@ public class ArcadeScoreHandler : ScoreHandler
         EventManager.OnGameOver -= new EventManager.GameEvent(OnGameOver);
     }
 
+    void OnDestroy()
+    {
+        EventManager.OnGameStart -= new EventManager.GameEvent(OnGameStart);
+    }
+
 	void RetrieveAllStoredValues()
 	{
 		// Loads the stored high score once at Awake, before any game starts.

@@ -38,6 +38,7 @@ public class CPageView : MonoBehaviour
 	protected	int			 mCurPageNumber 	= 1;
 	protected	float		 mfMinDiffPos 		=	0.05f;
 	protected	Vector3		 mvGameObjectInitialPosition;
+	protected	Vector3		 mvCameraStartPosition;
 	protected	Vector3		 mvClickBasePosition;
 	protected	Vector3		 mvClickMovePosition;
 	protected	Vector3		 mvTargetPosition;
@@ -57,6 +58,7 @@ public class CPageView : MonoBehaviour
 		// Always uses Camera.main. Its position here is where OnEnable puts the camera back.
 		_CameraTransform 				= Camera.main.transform;
 		mvGameObjectInitialPosition 	= _CameraTransform.position;
+		mvCameraStartPosition 			= mvGameObjectInitialPosition;
         // Init runs in Awake so the masks and bounds exist before OnEnable sets a target.
         Init();
 
@@ -71,7 +73,7 @@ public class CPageView : MonoBehaviour
 			mbMouseActive 	= false;
             meState         = eScrollState.Scorll_Selected;
             mCurPageNumber  = 1;
-            _CameraTransform.position       = mvGameObjectInitialPosition;
+            _CameraTransform.position       = mvCameraStartPosition;
             if (_PagingCallBack != null)
             {
                 _PagingCallBack(mCurPageNumber);
@@ -147,6 +149,7 @@ public class CPageView : MonoBehaviour
                     = true;
 							
 				tvClickDisplacement = Vector3.zero;
+				tfDisplacementDiff	= 0;
 				
 				tvClickBasePosition = Input.mousePosition;
 				tvClickMovePosition = tvClickBasePosition;
@@ -166,23 +169,23 @@ public class CPageView : MonoBehaviour
 				mvGameObjectInitialPosition = _CameraTransform.position;
 			}	
 		}
-		else if (Input.GetMouseButtonUp(0) )
+		else if (Input.GetMouseButtonUp(0) && mbMouseActive)
 		{
 			mbMouseActive 	= false;
 			
 			if ( _ScrollType == eScrollType.ScorllHorizontal )
 			{
 				// On release, page if the last frame's movement beats _Sensitivity times the
-				// screen size, or the total drag passes 0.2*_PageSize. Both are measured in screen
-				// pixels. At 0.02 on a 1920-pixel-wide screen, 38.4 px in one frame counts as a
-				// flick.
+				// screen size in pixels, or the camera's drag (pixels times _Sensitivity) passes
+				// 0.2*_PageSize world units. At 0.02 on a 1920-pixel-wide screen, 38.4 px in one
+				// frame counts as a flick.
 				if ( (tfDisplacementDiff > (_Sensitivity*Screen.width))||
-				    (tvClickDisplacement.x > (0.2f*_PageSize)) )
+				    (tvClickDisplacement.x*_Sensitivity > (0.2f*_PageSize)) )
 				{
 					PageNext();
 				}
 				else if ( (tfDisplacementDiff < (-1f*_Sensitivity*Screen.width))||
-				         (tvClickDisplacement.x < (-0.2f*_PageSize)))
+				         (tvClickDisplacement.x*_Sensitivity < (-0.2f*_PageSize)))
 				{
 					PagePrevious();
 				}
@@ -190,12 +193,12 @@ public class CPageView : MonoBehaviour
 			else if ( _ScrollType == eScrollType.ScorllVertical )
 			{
 				if ( (tfDisplacementDiff > (_Sensitivity*Screen.height))||
-				    (tvClickDisplacement.y > (0.2f*_PageSize)) )
+				    (tvClickDisplacement.y*_Sensitivity > (0.2f*_PageSize)) )
 				{
 					PageNext();
 				}
 				else if ( (tfDisplacementDiff < (-1f*_Sensitivity*Screen.height))||
-				    	(tvClickDisplacement.y < (-0.2f*_PageSize)) )
+				    	(tvClickDisplacement.y*_Sensitivity < (-0.2f*_PageSize)) )
 				{
 					PagePrevious();
 				}

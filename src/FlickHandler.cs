@@ -376,6 +376,13 @@ public class FlickHandler : MonoBehaviour
 		}
 		enabled = false;
 	}
+
+	void OnDestroy()
+	{
+		EventManager.OnGameStart -= new EventManager.GameEvent(OnGameStart);
+		EventManager.OnStartGamePlay -= new EventManager.GameEvent(OnStartGamePlay);
+		EventManager.OnGameOver -= new EventManager.GameEvent(OnGameOver);
+	}
 	
 	/// <summary>
 	/// Launch speed to reach a point at a given elevation angle, found from range and height.

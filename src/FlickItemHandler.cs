@@ -122,6 +122,7 @@ public class FlickItemHandler : MonoBehaviour
 	{
 		EventManager.OnPause -= new EventManager.GameEvent(OnPause);
 		EventManager.OnResume -= new EventManager.GameEvent(OnResume);
+		EventManager.OnGameOver -= new EventManager.GameEvent(OnGameOver);
 	}
 
 	public void DestroyBall()

@@ -65,6 +65,14 @@ public class FlickItemProvider : MonoBehaviour
 	void OnGameOver()
 	{
 		enabled = false ;
+		EventManager.OnPause -= new EventManager.GameEvent(OnPause);
+		EventManager.OnResume -= new EventManager.GameEvent(OnResume);
+		EventManager.OnGameOver -= new EventManager.GameEvent(OnGameOver);
+	}
+
+	void OnDestroy()
+	{
+		EventManager.OnGameStart -= new EventManager.GameEvent(OnGameStart);
 	}
 
 }

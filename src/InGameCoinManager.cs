@@ -162,6 +162,7 @@ public class InGameCoinManager : MonoBehaviour
         }
         else if (result == "false")
         {
+            PlayerPrefs.SetInt("RateApp", 0);
             PlayerPrefs.SetInt("MaxRateAppCount", 20);
             PlayerPrefs.SetInt("RateAppCount", 20);
             Debug.Log("Rate is not Done");

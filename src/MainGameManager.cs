@@ -155,6 +155,12 @@ public class MainGameManager : MonoBehaviour
         EventManager.OnResume -= OnResume;
     }
 
+    void OnDestroy()
+    {
+        EventManager.OnGameStart -= OnGameStart;
+        EventManager.OnGameOver -= OnGameOver;
+    }
+
 	//Generate the Ball on the basis of the condition
 	public void GenerateBasketBalls(bool pbisgenerate)
     {

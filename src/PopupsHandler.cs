@@ -18,9 +18,11 @@ public class PopupsHandler : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Moves the size 2 points per frame toward 40, so from 30 it reaches 40 in five frames.
+        // Moves the size 2 points per frame toward 40, so from 30 it reaches 40 in five frames,
+        // then back down to the starting size, where it stays.
         if (_PopupText.fontSize.Equals(mfTargetFontSize))
         {
+            mfTargetFontSize = mfDefaultFontSize;
             _PopupText.fontSize = (int)Mathf.MoveTowards(_PopupText.fontSize, mfDefaultFontSize, 2.0f);
         }
         else

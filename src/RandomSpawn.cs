@@ -248,4 +248,10 @@ public class RandomSpawn : MonoBehaviour {
 		EventManager.OnResume -= OnResume;
 	}
 
+	void OnDestroy()
+	{
+		EventManager.OnGameStart -= OnGameStart;
+		EventManager.OnGameOver -= OnGameOver;
+	}
+
 }

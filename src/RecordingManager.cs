@@ -84,4 +84,10 @@ public class RecordingManager : MonoBehaviour {
 		this.enabled = false;
 	}
 
+	void OnDestroy()
+	{
+		EventManager.OnGameStart -= OnGameStart;
+		EventManager.OnGameOver -= OnGameOver;
+	}
+
 }

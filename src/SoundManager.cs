@@ -224,7 +224,7 @@ public class SoundManager : MonoBehaviour
 		if(PlayerPrefs.GetInt("Music") == 0)
 		{
 			if(_PopUpsSound != null)
-				_Audiosource.PlayOneShot(_PopUpsSound,1.0f);
+				_Audiosource.PlayOneShot(_PopUpsSound,1.0f*_SFXSliderValue);
 		}
 	}
 	#endregion sounds

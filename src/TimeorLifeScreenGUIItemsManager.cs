@@ -48,7 +48,7 @@ public class TimeorLifeScreenGUIItemsManager : GUIItemsManager
 		if(MainGameManager.instance._ScreenManager.userdata == "Gameover")
 		{
 			SoundManager.Instance.SetBGMusicAccordingToState(SoundManager.eBGSoundState.GUIState);
-			_screenManager.userdata = string.Empty;
+			MainGameManager.instance._ScreenManager.userdata = string.Empty;
 		}
 	}
 

@@ -25,9 +25,9 @@ public class UIManager : MonoBehaviour
 	
 	private MainGameManager maingamemanager;
 	/// <summary>
-	/// A third of the screen width, taken once when the component is created.
+	/// A third of the screen width, taken once in Awake.
 	/// </summary>
-	private int sizeX = Screen.width/3;
+	private int sizeX;
 	private int sizeY = 50;
 	
 	void Awake ()
@@ -35,6 +35,7 @@ public class UIManager : MonoBehaviour
 		// Starts disabled so OnGUI draws nothing until SetUIState is first called.
 		enabled=false;
 		instance = this;
+		sizeX = Screen.width/3;
 	}
 	
 	// Use this for initialization
@@ -144,4 +145,10 @@ public class UIManager : MonoBehaviour
     {
 		SetUIState(UIState.GameOverScreen);
     }
+
+	void OnDestroy()
+	{
+		EventManager.OnGameStart -= OnGameStart;
+		EventManager.OnGameOver -= OnGameOver;
+	}
 }

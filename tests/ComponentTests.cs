@@ -182,6 +182,18 @@ public class ComponentTests : GameTest
 		Engine.Run(2);
 		AssertPage(1, camera, indicator);
 
+		// A slow 30-pixel drag carries the camera 0.6 units, short of a fifth of a page: it springs back.
+		Engine.SetMouse(600, 300, true);
+		Engine.Step();
+		for (int x = 597; x >= 570; x -= 3)
+		{
+			Engine.SetMouse(x, 300, true);
+			Engine.Step();
+		}
+		Engine.SetMouse(570, 300, false);
+		Engine.Run(2);
+		AssertPage(1, camera, indicator);
+
 		// Keys stay within the first and last page.
 		Engine.PressKey(KeyCode.LeftArrow);
 		Engine.Run(2);
@@ -218,10 +230,11 @@ public class ComponentTests : GameTest
 		coins.onCheckRateApp();
 		Assert.Contains("[native] RateApplication -> false", Output.ToString());
 		Engine.Step();
-		Assert.Equal(1, PlayerPrefs.GetInt("RateApp"));
+		// Declined: not marked rated, so the count runs down again from 20.
+		Assert.Equal(0, PlayerPrefs.GetInt("RateApp"));
 		Assert.Equal(20, PlayerPrefs.GetInt("RateAppCount"));
 		coins.onCheckRateApp();
-		Assert.Equal(20, PlayerPrefs.GetInt("RateAppCount"));
+		Assert.Equal(19, PlayerPrefs.GetInt("RateAppCount"));
 		Assert.False(MainGameManager.instance._RateUs);
 		Assert.Empty(Engine.Errors);
 	}
@@ -236,7 +249,7 @@ public class ComponentTests : GameTest
 		Tap("9_RateUs");
 		Engine.Step();
 		Assert.Contains("[native] RateApplication -> false", Output.ToString());
-		Assert.Equal(1, PlayerPrefs.GetInt("RateApp"));
+		Assert.Equal(0, PlayerPrefs.GetInt("RateApp"));
 		Assert.Equal(20, PlayerPrefs.GetInt("RateAppCount"));
 		Assert.Equal(20, PlayerPrefs.GetInt("MaxRateAppCount"));
 		Assert.Equal(string.Empty, Text("RateUsText").text);

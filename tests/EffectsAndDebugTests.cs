@@ -97,13 +97,13 @@ public class EffectsAndDebugTests : GameTest
 	}
 
 	[Fact]
-	public void ComboTextGrowsByTwoUpToFortyAndPopupTextComesToFront()
+	public void ComboTextGrowsByTwoUpToFortyThenBackAndPopupTextComesToFront()
 	{
 		StartAtMenu();
 		ArcadeLevelManager.instance.GenerateCombos();
 		TextMesh combo = GameObject.Find("Combos Text(Clone)").GetComponent<TextMesh>();
 		Assert.Equal(30, combo.fontSize);
-		foreach (int size in new[] { 32, 34, 36, 38, 40, 38, 40 })
+		foreach (int size in new[] { 32, 34, 36, 38, 40, 38, 36, 34, 32, 30, 30 })
 		{
 			Engine.Step();
 			Assert.Equal(size, combo.fontSize);

@@ -303,7 +303,7 @@ public class PlayTests : GameTest
 		Engine.Step();
 		Assert.True(Host.FindItem("9_RateUs").IsDisabled);
 		Assert.Null(Host.FindItem("9_RateUs").guiTexture.texture);
-		Assert.Equal(1, PlayerPrefs.GetInt("RateApp"));
+		Assert.Equal(0, PlayerPrefs.GetInt("RateApp"));
 
 		Tap("8_Retry");
 		Engine.Run(6.5f);
