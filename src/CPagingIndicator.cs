@@ -42,7 +42,7 @@ public class CPagingIndicator : MonoBehaviour
         {
             // Shift left by half the row. With 4 dots and step 1, the dots sit at -1.5, -0.5, 0.5
             // and 1.5.
-            tvPos = tvPos - ( ( (float)miNumPage / 2.0f ) - 0.5f ) * _PositionDiff;
+            tvPos = tvPos - ( ( miNumPage / 2.0f ) - 0.5f ) * _PositionDiff;
         }
 
         for (int i = 0; i < miNumPage; ++i)
@@ -71,7 +71,7 @@ public class CPagingIndicator : MonoBehaviour
         // Inform the correct indicator that it is active.
         if ((miCurPage >= 0) && (miCurPage < _IndicatorArray.Length))
         {
-            _IndicatorArray[miCurPage].renderer.material.color = _ActiveColor;;
+            _IndicatorArray[miCurPage].renderer.material.color = _ActiveColor;
         }
     }
 

@@ -22,7 +22,7 @@ public class CombosManager : MonoBehaviour
 	void Start()
 	{
 		_Timer = Time.time;
-		_CombosTextMesh.text = ArcadeLevelManager.instance._CurrentCombosText.ToString();
+		_CombosTextMesh.text = ArcadeLevelManager.instance._CurrentCombosText;
 		_Countdown = ArcadeLevelManager.instance._CurrentcombotimerValue;
 		_Count = ArcadeLevelManager.instance._CurrentcombotimerValue;
 	}

@@ -33,7 +33,7 @@ public class GameOverScreen : GUIItemsManager
 		// Coins are computed from the score of the round just finished, before the high score can
 		// be overwritten.
 		InGameCoinManager.Instance.CalculateFinalGoldAwarded(ArcadeScoreHandler.instance._ArcadeScore, _TotalGoldValue,_EarnedCoinValue);
-		_GainedScoreValue.text = (ArcadeScoreHandler.instance._ArcadeScore).ToString();
+		_GainedScoreValue.text = ArcadeScoreHandler.instance._ArcadeScore.ToString();
 
 		// The new high score is only stored after the entry animation, so here the old value is
 		// still held and a higher score means a new record.
@@ -105,7 +105,7 @@ public class GameOverScreen : GUIItemsManager
 		}
 
 		// The score is sent with a "1_" prefix, e.g. a score of 250 is sent as "1_250".
-		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Score , "1_"+ArcadeScoreHandler.instance._ArcadeScore+(string.Empty) , null);
+		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Score , "1_"+ArcadeScoreHandler.instance._ArcadeScore , null);
 		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Show_FullScreen_Ads , string.Empty ,null);
 	}
 

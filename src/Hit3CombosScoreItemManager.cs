@@ -55,7 +55,7 @@ public class Hit3CombosScoreItemManager : GUIItemsManager
         // Without a gameplay screen no text or positions are set, leaving the editor defaults.
         if (GamePlayScreen.Instance != null)
         {
-            _Hit3CombosScoreText.text = ("+" + ArcadeScoreHandler.instance._Hit3BonusScoreValue).ToString();
+            _Hit3CombosScoreText.text = "+" + ArcadeScoreHandler.instance._Hit3BonusScoreValue;
             _Hit3CombosScoreText.transform.position = SubScreenTextGenerators.Instance._3HitCombosScoreGenerationPoint;
             _Hit3CombosScoreText.GetComponent<MenuItemExitAnim>()._EndPos = SubScreenTextGenerators.Instance._3HitCombosScoreGenerationPoint;
             _Hit3CombosScoreText.GetComponent<MenuItemEntryAnim>()._EndPos = new Vector3(GamePlayScreen.Instance._ScoreValue.GetComponent<MenuItemEntryAnim>()._EndPos.x,

@@ -54,7 +54,7 @@ public class Hit3CombosTimeItemManager : GUIItemsManager
         // no gameplay screen exists.
         if (GamePlayScreen.Instance != null)
         {
-            _TimeBonusText.text = ("+" + ArcadeScoreHandler.instance._Hit3TimeBonusValue).ToString();
+            _TimeBonusText.text = "+" + ArcadeScoreHandler.instance._Hit3TimeBonusValue;
             _TimeBonusText.transform.position = SubScreenTextGenerators.Instance._3HitTimeBonusGenerationPoint; 
             _TimeBonusText.GetComponent<MenuItemExitAnim>()._EndPos = SubScreenTextGenerators.Instance._3HitTimeBonusGenerationPoint;
             _TimeBonusText.GetComponent<MenuItemEntryAnim>()._EndPos = new Vector3(GamePlayScreen.Instance._TimerValue.GetComponent<MenuItemEntryAnim>()._EndPos.x,

@@ -58,7 +58,7 @@ public class LuckyComboMultiplierItemManager : GUIItemsManager
         // text, to the multiplier display.
         if(GamePlayScreen.Instance != null)
         {
-            _LuckyComboMultiplierText.text = ("+" + ArcadeScoreHandler.instance._LuckyComboMultiplierValue).ToString();
+            _LuckyComboMultiplierText.text = "+" + ArcadeScoreHandler.instance._LuckyComboMultiplierValue;
             _LuckyComboMultiplierText.transform.position = SubScreenTextGenerators.Instance._LuckyComboMultiplierGenerationPoint;
             _LuckyComboMultiplierText.GetComponent<MenuItemExitAnim>()._EndPos = SubScreenTextGenerators.Instance._LuckyComboMultiplierGenerationPoint;
             _LuckyComboMultiplierText.GetComponent<MenuItemEntryAnim>()._EndPos = new Vector3(GamePlayScreen.Instance._MultiplierValue.GetComponent<MenuItemEntryAnim>()._EndPos.x,

@@ -54,7 +54,7 @@ public class LuckyComboScoreItemManager : GUIItemsManager
         // z set to 0.
         if (GamePlayScreen.Instance != null)
         {
-            _LuckyComboScoreText.text = ("+" + ArcadeScoreHandler.instance._LuckyComboScoreValue).ToString();
+            _LuckyComboScoreText.text = "+" + ArcadeScoreHandler.instance._LuckyComboScoreValue;
             _LuckyComboScoreText.transform.position = SubScreenTextGenerators.Instance._LuckyComboScoreGenerationPoint;
             _LuckyComboScoreText.GetComponent<MenuItemExitAnim>()._EndPos = SubScreenTextGenerators.Instance._LuckyComboScoreGenerationPoint;
             _LuckyComboScoreText.GetComponent<MenuItemEntryAnim>()._EndPos = new Vector3(GamePlayScreen.Instance._ScoreValue.GetComponent<MenuItemEntryAnim>()._EndPos.x,

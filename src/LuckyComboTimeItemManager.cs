@@ -55,7 +55,7 @@ public class LuckyComboTimeItemManager : GUIItemsManager
         // display with z set to 0.
         if (GamePlayScreen.Instance != null)
         {
-            _LuckyComboTimeText.text = ("+" + ArcadeScoreHandler.instance._LuckyComboTimeValue).ToString();
+            _LuckyComboTimeText.text = "+" + ArcadeScoreHandler.instance._LuckyComboTimeValue;
             _LuckyComboTimeText.transform.position = SubScreenTextGenerators.Instance._LuckyComboTimeGenerationPoint;
             _LuckyComboTimeText.GetComponent<MenuItemExitAnim>()._EndPos = SubScreenTextGenerators.Instance._LuckyComboTimeGenerationPoint;
             _LuckyComboTimeText.GetComponent<MenuItemEntryAnim>()._EndPos = new Vector3(GamePlayScreen.Instance._TimerValue.GetComponent<MenuItemEntryAnim>()._EndPos.x,

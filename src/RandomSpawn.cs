@@ -142,7 +142,7 @@ public class RandomSpawn : MonoBehaviour {
 			// _AvailableCombos needs at least 5 entries.
 			if(_CurrentRunningLevelValue < 4)
 			{
-				ArcadeLevelManager.instance._AvailableCombos[4]._ComboType = "+10".ToString();
+				ArcadeLevelManager.instance._AvailableCombos[4]._ComboType = "+10";
 				ArcadeLevelManager.instance._AvailableCombos[4]._Luckycombotype = geLuckyCombosType.BonusScore;
 				ArcadeLevelManager.instance._AvailableCombos[4]._Multiplierbonus = 0;
 				ArcadeLevelManager.instance._AvailableCombos[4]._Scorebonus = 10;
@@ -152,7 +152,7 @@ public class RandomSpawn : MonoBehaviour {
 			}
 				else if(_CurrentRunningLevelValue < 7 && _CurrentRunningLevelValue > 3)
 			{
-				ArcadeLevelManager.instance._AvailableCombos[4]._ComboType = "+20".ToString();
+				ArcadeLevelManager.instance._AvailableCombos[4]._ComboType = "+20";
 				ArcadeLevelManager.instance._AvailableCombos[4]._Luckycombotype = geLuckyCombosType.BonusScore;
 				ArcadeLevelManager.instance._AvailableCombos[4]._Multiplierbonus = 0;
 				ArcadeLevelManager.instance._AvailableCombos[4]._Scorebonus = 20;
@@ -162,7 +162,7 @@ public class RandomSpawn : MonoBehaviour {
 			}
 				else if(_CurrentRunningLevelValue > 6)
 			{
-				ArcadeLevelManager.instance._AvailableCombos[4]._ComboType = "+30".ToString();
+				ArcadeLevelManager.instance._AvailableCombos[4]._ComboType = "+30";
 				ArcadeLevelManager.instance._AvailableCombos[4]._Luckycombotype = geLuckyCombosType.BonusScore;
 				ArcadeLevelManager.instance._AvailableCombos[4]._Multiplierbonus = 0;
 				ArcadeLevelManager.instance._AvailableCombos[4]._Scorebonus = 30;
