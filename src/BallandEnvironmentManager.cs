@@ -115,11 +115,7 @@ public class BallandEnvironmentManager : MonoBehaviour
                     .mainTexture =
                     ball
                         ._BallTexture; /* set the texture from the selected ball from the list on to the game ball and store ball */
-                Color tintcolor =
-                    _BallGlowMaterial
-                        .GetColor("_TintColor"); /* Getting the ball glow color and changing to the selected ball glow color */
-                tintcolor = ball._GlowColor;
-                _BallGlowMaterial.SetColor("_TintColor", tintcolor);
+                _BallGlowMaterial.SetColor("_TintColor", ball._GlowColor); /* Changing the ball glow color to the selected ball glow color */
                 _BallPhysicsMaterial
                     .dynamicFriction = ball
                     ._Balldynamicfriction; /* getting the ball physics change for the selected ball from the list */
@@ -364,11 +360,7 @@ public class BallandEnvironmentManager : MonoBehaviour
                 _TotalBallsinGame[i]._isSelected = true;
                 _BallMaterial.mainTexture = _TotalBallsinGame[i]._BallTexture; /* apply all the changes on the ball*/
                 _StoreBallMaterial.mainTexture = _TotalBallsinGame[i]._BallTexture;
-                Color tintcolor =
-                    _BallGlowMaterial
-                        .GetColor("_TintColor"); /* Getting the ball glow color and changing to the selected ball glow color */
-                tintcolor = _TotalBallsinGame[i]._GlowColor;
-                _BallGlowMaterial.SetColor("_TintColor", tintcolor);
+                _BallGlowMaterial.SetColor("_TintColor", _TotalBallsinGame[i]._GlowColor); /* Changing the ball glow color to the selected ball glow color */
                 _BallPhysicsMaterial
                     .dynamicFriction =
                     _TotalBallsinGame[i]

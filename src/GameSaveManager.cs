@@ -43,8 +43,6 @@ public class GameSaveManager : MonoBehaviour
             MainGameManager.instance._CheckFullScreenAddOneTime =
                 true; /* We have to activate full screen ads only once which means when u finish the first game u will get a full screen ad . */
         }
-
-        int music = PlayerPrefs.GetInt("Music");
     }
 
     /*

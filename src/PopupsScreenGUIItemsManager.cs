@@ -16,8 +16,7 @@ public class PopupsScreenGUIItemsManager : GUIItemsManager
 		Init ();	
 		// The upper bound is exclusive for ints, so every index is valid; an empty array would
 		// make the index below fail.
-		int num = Random.Range(0,PopupsTexture.Length);
-		PopupTextureObj.texture = PopupsTexture[num];
+		PopupTextureObj.texture = PopupsTexture[Random.Range(0,PopupsTexture.Length)];
 		
 		SoundManager.Instance.PopUpsSoundEvent();
 	}

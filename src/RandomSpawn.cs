@@ -41,7 +41,7 @@ public class RandomSpawn : MonoBehaviour {
 	void FindObjects()
 	{
 		_Target = GameObject.Find ("ClassicTarget");
-		transform.position = new Vector3(mvrandomtarget.x,mvrandomtarget.y,mvrandomtarget.z);
+		transform.position = mvrandomtarget;
 		// Yaw only: the look point uses the camera's own height, so the camera never pitches.
 		Quaternion targetRotation = Quaternion.LookRotation(new Vector3(_Target.transform.position.x,transform.position.y,_Target.transform.position.z) - transform.position);
 		transform.rotation = targetRotation;

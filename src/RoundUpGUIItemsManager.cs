@@ -85,8 +85,7 @@ public class RoundUpGUIItemsManager : GUIItemsManager
 			// The score display keeps updating during the two second wait before play resumes.
 			if(Time.time - startTime > 2f )
 			{
-				geGameMode CurMode= MainGameManager.instance._eRunningMode;
-				switch (CurMode)
+				switch (MainGameManager.instance._eRunningMode)
 				{
 						// Only Arcade mode resumes here; in any other mode the flag stays set and
 						// this screen remains.

@@ -41,9 +41,7 @@ public class StoreScreen : GUIItemsManager
 
             if (item.name == "TapToStart")
             {
-                geGameMode _CheckGamemode = MainGameManager.instance._eRunningMode;
-
-                switch (_CheckGamemode)
+                switch (MainGameManager.instance._eRunningMode)
                 {
                     case geGameMode.Arcade:
                         // The game start event fires here right away, unlike the arcade store

@@ -58,8 +58,7 @@ public class TimeorLifeScreenGUIItemsManager : GUIItemsManager
 		{
 			if(Time.time - startTime > 1f )
 			{
-				geGameMode CurMode= MainGameManager.instance._eRunningMode;
-				switch (CurMode)
+				switch (MainGameManager.instance._eRunningMode)
 				{
 				// Only Arcade mode moves on to game over; any other mode leaves this screen in
 				// place.
