@@ -75,9 +75,9 @@ public class FlickItemHandler : MonoBehaviour
 											   transform.position.y - transform.position.y,
 											   transform.position.z - _PositionForFlick.z )).magnitude;
 
-				float mug = 0.2f + 1.0f * distance / 5.0f;
+				float spinfactor = 0.2f + 1.0f * distance / 5.0f;
 
-				transform.Rotate(20.0f * mug * Time.deltaTime * Vector3.right );
+				transform.Rotate(20.0f * spinfactor * Time.deltaTime * Vector3.right );
 
 				// The position eases 6*dt of the remaining gap each frame and becomes Ready within
 				// 0.05.

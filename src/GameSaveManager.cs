@@ -49,33 +49,33 @@ public class GameSaveManager : MonoBehaviour
     *  Use this class for updating in the device. isFromDevice = true means we want to retrieve from the device.
     */
 
-    public string UpdateStringDataInDevice(string key, string id, bool isFromDevice)
+    public string UpdateStringDataInDevice(string key, string value, bool isFromDevice)
     {
         if (isFromDevice)
         {
             return PlayerPrefs.GetString(key);
         }
-        PlayerPrefs.SetString(key, id);
+        PlayerPrefs.SetString(key, value);
         return string.Empty;
     }
 
-    public int UpdateIntDataInDevice(string key, int id, bool isFromDevice)
+    public int UpdateIntDataInDevice(string key, int value, bool isFromDevice)
     {
         if (isFromDevice)
         {
             return PlayerPrefs.GetInt(key);
         }
-        PlayerPrefs.SetInt(key, id);
+        PlayerPrefs.SetInt(key, value);
         return 0;
     }
 
-    public float UpdateFloatDataInDevice(string key, float id, bool isFromDevice)
+    public float UpdateFloatDataInDevice(string key, float value, bool isFromDevice)
     {
         if (isFromDevice)
         {
             return PlayerPrefs.GetFloat(key);
         }
-        PlayerPrefs.SetFloat(key, id);
+        PlayerPrefs.SetFloat(key, value);
         return 0;
     }
 
@@ -97,18 +97,18 @@ public class GameSaveManager : MonoBehaviour
             if (!MainGameManager.instance._CheckReflection)
                 /* This checks if we are in hd or normal iphone,ipad to apply reflections respectively */
             {
-                foreach (MirrorReflection x in MainGameManager.instance._ReflectionObjects)
+                foreach (MirrorReflection mirror in MainGameManager.instance._ReflectionObjects)
                 {
-                    x.enabled = false;
+                    mirror.enabled = false;
                 }
                 MainGameManager.instance._ReflectionObjects[0].gameObject.renderer.material = _NormalCourtMaterial;
                 MainGameManager.instance._ReflectionObjects[1].gameObject.renderer.material = _NormalCourtOutsideMaterial;
             }
             else
             {
-                foreach (MirrorReflection x in MainGameManager.instance._ReflectionObjects)
+                foreach (MirrorReflection mirror in MainGameManager.instance._ReflectionObjects)
                 {
-                    x.enabled = true;
+                    mirror.enabled = true;
                 }
                 MainGameManager.instance._ReflectionObjects[0].gameObject.renderer.material = _RefelctionCourtMaterial;
                 MainGameManager.instance._ReflectionObjects[1].gameObject.renderer.material =

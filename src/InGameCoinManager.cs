@@ -27,9 +27,9 @@ public class InGameCoinManager : MonoBehaviour
     /**********************************************************************/
     ///this function updates the score in the device and also updates in the array
     /**********************************************************************/
-    public void UpdateTotalCoinValue(int X)
+    public void UpdateTotalCoinValue(int piCoinCount)
     {
-        _AvailableCoinsCount += X; /* Update the available count here*/
+        _AvailableCoinsCount += piCoinCount; /* Update the available count here*/
         GameSaveManager.Instance.UpdateIntDataInDevice("AvailableCoinsCount", _AvailableCoinsCount,
             false); /* Save it into the device for future purposes */
     } /* Updating the coin value based on the amount which user earned now. */

@@ -223,8 +223,8 @@ public class MainGameManager : MonoBehaviour
         {
             if (GameSaveManager.Instance.UpdateFloatDataInDevice("GroundReflection", 1, true) == 1)
             {
-                foreach (MirrorReflection i in _ReflectionObjects)
-                    i.enabled = true;
+                foreach (MirrorReflection mirror in _ReflectionObjects)
+                    mirror.enabled = true;
 
                 // The list needs at least two entries: index 0 gets the court material and index 1
                 // the outside material.
@@ -233,8 +233,8 @@ public class MainGameManager : MonoBehaviour
             }
             else
             {
-                foreach (MirrorReflection i in _ReflectionObjects)
-                    i.enabled = false;
+                foreach (MirrorReflection mirror in _ReflectionObjects)
+                    mirror.enabled = false;
 
                 instance._ReflectionObjects[0].gameObject.renderer.material = GameSaveManager.Instance._NormalCourtMaterial;
                 instance._ReflectionObjects[1].gameObject.renderer.material = GameSaveManager.Instance._NormalCourtOutsideMaterial;
@@ -243,8 +243,8 @@ public class MainGameManager : MonoBehaviour
         }
         else
         {
-            foreach (MirrorReflection i in _ReflectionObjects)
-                i.enabled = false;
+            foreach (MirrorReflection mirror in _ReflectionObjects)
+                mirror.enabled = false;
 
             instance._ReflectionObjects[0].gameObject.renderer.material = GameSaveManager.Instance._NormalCourtMaterial;
             instance._ReflectionObjects[1].gameObject.renderer.material = GameSaveManager.Instance._NormalCourtOutsideMaterial;        
@@ -282,11 +282,11 @@ public class MainGameManager : MonoBehaviour
     #region MiscPurpose
 
     /// <summary>
-    /// The total is saved on every call, and a negative x lowers it.
+    /// The total is saved on every call, and a negative count lowers it.
     /// </summary>
-    public void UpadateGameOverCount(int x)
+    public void UpadateGameOverCount(int piCount)
     {
-        miGameOverCount = miGameOverCount + x;
+        miGameOverCount = miGameOverCount + piCount;
         PlayerPrefs.SetInt("miGameOverCount", miGameOverCount);
     }
 

@@ -40,13 +40,13 @@ public class RoundUpGUIItemsManager : GUIItemsManager
 			// Flicking is turned off before the balls are destroyed so none can be thrown while
 			// they are cleared.
 			FlickHandler.instance.enabled = false;
-			foreach ( GameObject _BoxToDestroy in MainGameManager.instance._GeneratedBalls)
+			foreach ( GameObject lBallToDestroy in MainGameManager.instance._GeneratedBalls)
 			{
 				// Entries already destroyed compare equal to null in Unity and are skipped.
-				if( _BoxToDestroy != null)
+				if( lBallToDestroy != null)
 				{
-					_BoxToDestroy.GetComponent<FlickItemHandler>().DestroyBall();
-					Destroy( _BoxToDestroy );
+					lBallToDestroy.GetComponent<FlickItemHandler>().DestroyBall();
+					Destroy( lBallToDestroy );
 				}
 			}
 			MainGameManager.instance._GeneratedBalls.Clear();

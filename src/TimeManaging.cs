@@ -12,7 +12,7 @@ public class TimeManaging : MonoBehaviour {
     public float _Count;
     public float _Countdowntime;
     public float _Elaspsedtime;
-    int mnHolds;
+    int miHolds;
 
     void Awake()
     {
@@ -68,14 +68,14 @@ public class TimeManaging : MonoBehaviour {
         // Stores when the first of the holds began (the pause screen and the round-up's hold may
         // overlap). When the last one ends, resume turns that into the held length and moves
         // _Timer forward by it, so a 3 second pause adds 3 seconds.
-        if (mnHolds++ == 0)
+        if (miHolds++ == 0)
             _Elaspsedtime = Time.time;
         enabled = false;
     }
 
     void OnResume()
     {
-        if (--mnHolds > 0)
+        if (--miHolds > 0)
             return;
         _Elaspsedtime = Time.time - _Elaspsedtime;
         _Timer += _Elaspsedtime;
